@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Level-select panel that reveals level buttons from the saved "LevelPlus" count and loads each
+/// Level-select panel that reveals level buttons from the saved ended level, "pelevel", and loads each
 /// level's scene.
 /// </summary>
 public class LevelsLoad : MonoBehaviour
@@ -22,33 +22,33 @@ public class LevelsLoad : MonoBehaviour
 	void Start()
 	{
 		panellevel.SetActive (true);
-		// An absent "LevelPlus" reads as 0, so only the first level stays reachable; a value of 3
+		// An absent "pelevel" reads as 0, so only the first level stays reachable; a value of 3
 		// reveals Level2 to Level4.
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 1) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 1) {
 			Level2.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 2) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 2) {
 			Level3.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 3) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 3) {
 			Level4.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 4) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 4) {
 			Level5.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 5) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 5) {
 			Level6.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 6) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 6) {
 			Level7.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 7) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 7) {
 			Level8.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 8) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 8) {
 			Level9.SetActive (true);
 		}
-		if (PlayerPrefs.GetInt ("LevelPlus") >= 9) {
+		if (PlayerPrefs.GetInt ("pelevel") >= 9) {
 			Level10.SetActive (true);
 		}
 	}
@@ -61,51 +61,61 @@ public class LevelsLoad : MonoBehaviour
 	/// </summary>
 	public void LoadLV1()
 	{
+		PlayerPrefs.SetInt ("pclevel", 1);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (2);
 	}
 	public void LoadLV2()
 	{
+		PlayerPrefs.SetInt ("pclevel", 2);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (3);
 	}
 	public void LoadLV3()
 	{
+		PlayerPrefs.SetInt ("pclevel", 3);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (4);
 	}
 	public void LoadLV4()
 	{
+		PlayerPrefs.SetInt ("pclevel", 4);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (5);
 	}
 	public void LoadLV5()
 	{
+		PlayerPrefs.SetInt ("pclevel", 5);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (6);
 	}
 	public void LoadLV6()
 	{
+		PlayerPrefs.SetInt ("pclevel", 6);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (7);
 	}
 	public void LoadLV7()
 	{
+		PlayerPrefs.SetInt ("pclevel", 7);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (8);
 	}
 	public void LoadLV8()
 	{
+		PlayerPrefs.SetInt ("pclevel", 8);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (9);
 	}
 	public void LoadLV9()
 	{
+		PlayerPrefs.SetInt ("pclevel", 9);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (10);
 	}
 	public void LoadLV10()
 	{
+		PlayerPrefs.SetInt ("pclevel", 10);
 		LoadIND.SetActive (true);
 		Application.LoadLevel (11);
 	}
@@ -120,6 +130,6 @@ public class LevelsLoad : MonoBehaviour
 	void Update()
 	{
 		// Reads the saved money every frame, so changes made elsewhere show without a refresh.
-		YOURMANY.text = PlayerPrefs.GetInt ("Money").ToString ();
+		YOURMANY.text = PlayerPrefs.GetInt ("pmoney").ToString ();
 	}
 }
