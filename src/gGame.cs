@@ -60,6 +60,7 @@ public class gGame : MonoBehaviour
 	
 	public void NextLvl()	{
 		
+		SetPause(false);													// unpause for the next scene
 		PlayerPrefs.SetInt("pclevel", p_currentLevel+1);					// play it as the next level
 		Application.LoadLevel(Application.loadedLevel+1);					// load new lvl
 		
