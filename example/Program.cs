@@ -49,7 +49,9 @@ public static class Host
 		{
 			// as a UI button's OnClick calls it
 			MethodInfo m = target.GetType().GetMethod(w[2]);
-			m.Invoke(target, w.Skip(3).Select((a, i) => Convert.ChangeType(a, m.GetParameters()[i].ParameterType)).ToArray());
+			object result = m.Invoke(target, w.Skip(3).Select((a, i) => Convert.ChangeType(a, m.GetParameters()[i].ParameterType)).ToArray());
+			if (result != null)
+				Console.WriteLine(result);
 			Engine.Frame();
 		}
 		else if (command == "set" && target != null && w.Length > 3)
@@ -82,7 +84,7 @@ public static class Host
 		}
 		else if (o == null && w.Length > 1 && (command == "click" || command == "set" || command == "inspect"))
 			Console.WriteLine("No active object " + w[1]);
-		else
+		else if (command != null)
 			Console.WriteLine("Not understood: " + line);
 	}
 
