@@ -35,7 +35,7 @@ public class Jobs
 
 	static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	static string Sprite(string button, string child = null) => (child == null ? GameObject.Find(button) : GameObject.Find(button).transform.FindChild(child).gameObject).GetComponent<Image>().sprite.name;
+	static string Sprite(string button, string child) => GameObject.Find(button).transform.FindChild(child).GetComponent<Image>().sprite.name;
 
 	[Fact]
 	public void Splash_loads_the_main_menu()
@@ -82,7 +82,7 @@ public class Jobs
 		Assert.Equal("star1", Sprite("Button2", "Image"));
 		Assert.Equal("star0", Sprite("Button3", "Image"));
 		Assert.Equal("starLocked", Sprite("Button4", "Image"));
-		Assert.Equal("blocked", Sprite("Button4"));
+		Assert.Equal("blocked", Find<Image>("Button4").sprite.name);
 		Assert.False(GameObject.Find("Button4").transform.FindChild("Text").gameObject.activeSelf);
 		GameObject load = Find<gLevels>("Levels").load;
 		Run("click Levels LoadGame 4");
