@@ -9,6 +9,7 @@ public class MenuLoad : MonoBehaviour
 	public GameObject readygo;
 	public 	int ScorestoWin;
 	public static MenuLoad Instance {get;private set;}
+	bool won;
 	
 	
 	public void Awake()
@@ -48,11 +49,10 @@ public class MenuLoad : MonoBehaviour
 	void Update()
 	{
 	
-		// Exact equality: a score that skips past ScorestoWin never triggers Win, and while the
-		// two are equal Win runs every frame.
-		if(Scores==ScorestoWin)
+		// Wins once, when the score reaches or skips past ScorestoWin.
+		if(!won && Scores>=ScorestoWin)
 		{
-			
+			won = true;
 			Win ();
 		}
 	}

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -168,12 +169,17 @@ public class Jobs
 	}
 
 	[Fact]
-	public void The_in_game_menu_wins_at_ScorestoWin_and_hides_the_sign()
+	public void The_in_game_menu_wins_once_past_ScorestoWin_and_hides_the_sign()
 	{
 		Play(1);
-		Run("click InGameMenu go", "set InGameMenu Scores 10", "wait 0.1");
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Run("click InGameMenu go", "set InGameMenu Scores 12", "wait 0.1");
+		Console.SetOut(console);
 		Assert.Null(GameObject.Find("ReadyGo"));
 		Assert.NotNull(GameObject.Find("WinScreen"));
+		Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("Finished level"));
 	}
 
 	// The path to each menu's object: the main menu, the level select, a level, the level won
