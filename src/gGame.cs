@@ -148,8 +148,8 @@ public class gGame : MonoBehaviour
 		SetPause(false);					// set pause on unpause to load game again
 		Time.timeScale = 1;					// continue
 		
-		// load game scene
-		Application.LoadLevel(2);
+		// load this level's scene again
+		Application.LoadLevel(Application.loadedLevel);
 	}
 	
 	// Level ended by reaching the needed score

@@ -182,8 +182,8 @@ public class Jobs
 		Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("Finished level"));
 	}
 
-	// The path to each menu's object: the main menu, the level select, a level, the level won
-	static readonly string[] path = { "click Menu LoadLevels", "click LevelsLoad LoadLV1", "click Camera AddScore 2" };
+	// The path to each menu's object: the main menu, the level select, a level, the level won, the next level
+	static readonly string[] path = { "click Menu LoadLevels", "click LevelsLoad LoadLV1", "click Camera AddScore 2", "click Camera NextLvl" };
 
 	[Theory]
 	[InlineData(0, "click Menu LoadLevels", 1)]
@@ -195,6 +195,7 @@ public class Jobs
 	[InlineData(3, "click Camera ReloadLevel", 2)]
 	[InlineData(3, "click Camera LoadMenu", 1)]
 	[InlineData(3, "click Camera LoadLevelsMenu", 1)]
+	[InlineData(4, "click Camera ReloadLevel", 3)]
 	public void Each_menu_loads_its_scene_unpaused(int steps, string click, int scene)
 	{
 		Begin();
