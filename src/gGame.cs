@@ -96,9 +96,8 @@ public class gGame : MonoBehaviour
 			// p_Time can lag myTimer by up to four frames and stays 0 until the first refresh.
 			p_Time = (int)myTimer;									// ahh every 5 frames update seconds
 			
-			string mill = string.Empty;
-			int a = (int)((myTimer%1)*100);							// ahh every 5 frames update milliseconds
-			mill = p_Time.ToString ()+":"+a.ToString ();
+			int hundredths = (int)((myTimer%1)*100);				// ahh every 5 frames update hundredths of a second
+			string timeText = p_Time.ToString ()+":"+hundredths.ToString ();
 			
 		}
 		
