@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of ../shared/JOBS.md, run as the example runs it, on its typed commands
+// What the game does, each run as the example runs it, on its typed commands
 public class Jobs
 {
 	// A new run of the example from its splash, with these values saved before it
